@@ -67,9 +67,9 @@ public class Doctor : MonoBehaviour
 		PatternUpdateTime = new float[]{ -1f, 1.5f, -1f, 2f };
 		InJumpScare = false;
 
-		// PatternChancesSum is static and only ever added to here, so each Start adds the weights
-		// on top of the previous total; a larger sum leaves more rolls past the last span, and
-		// these fall through to the last pattern.
+		// PatternChancesSum is static, so it is set anew before the weights are added; otherwise
+		// each Start would add them on top of the previous total.
+		PatternChancesSum = 0;
 		foreach (float f in PatternChances)
 			PatternChancesSum += f;
 
@@ -663,7 +663,7 @@ public class Doctor : MonoBehaviour
 					TempDir.y = 0;
 					// Once tension passes 0.5 the doctor jumps to 3 units in front, and tension
 					// gets 0.2 added to reflect it.
-					transform.position = DoctorCameraTR.position + DirToDoctor * 3 - PlayerHeight + new Vector3(0, -0.55f, 0);
+					transform.position = DoctorCameraTR.position + TempDir * 3 - PlayerHeight + new Vector3(0, -0.55f, 0);
 					TensionT += 0.2f;
 					JumpedHalf = true;
 				}

@@ -1,0 +1,14 @@
+public class Util
+{
+	// Caps value at max.
+	public static float Max(float value, float max)
+	{
+		return value > max ? max : value;
+	}
+
+	// Keeps value at least min.
+	public static float Min(float value, float min)
+	{
+		return value < min ? min : value;
+	}
+}

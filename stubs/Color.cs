@@ -1,0 +1,18 @@
+// Stand-in for Unity's Color; not the engine.
+namespace UnityEngine
+{
+	public struct Color
+	{
+		public float r, g, b, a;
+
+		public Color(float r, float g, float b, float a)
+		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
+
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
+	}
+}

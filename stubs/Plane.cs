@@ -1,0 +1,15 @@
+// Stand-in for Unity's Plane; not the engine.
+namespace UnityEngine
+{
+	public struct Plane
+	{
+		public Vector3 normal;
+		public float distance;
+
+		public Plane(Vector3 inNormal, Vector3 inPoint)
+		{
+			normal = inNormal.normalized;
+			distance = -Vector3.Dot(normal, inPoint);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's Texture; not the engine.
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+	}
+}
