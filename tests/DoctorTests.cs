@@ -167,6 +167,18 @@ public class DoctorTests
 	}
 
 	[Fact]
+	public void SeenFarOffInPattern3TheDoctorMayChargeAndReachingThePlayerLoses()
+	{
+		Doctor doctor = Play.Begin();
+		UnityEngine.Random.InitState(1);
+		Play.Meet(doctor, 3, 7);
+		Play.Run(0.1f);
+		Assert.True(doctor.In3_1);
+		Play.Run(3);
+		Assert.True(Game.Lost);
+	}
+
+	[Fact]
 	public void TensionRisesWhileSeenAndDrainsOnceOutOfSight()
 	{
 		Doctor doctor = Play.Begin();
