@@ -4,5 +4,7 @@ namespace UnityEngine
 	public class BoxCollider : Component
 	{
 		public Vector3 center, size = new Vector3(1, 1, 1);
+
+		public Bounds bounds { get { return new Bounds(transform.position + center, size); } }
 	}
 }

@@ -22,7 +22,7 @@ namespace UnityEngine
 					BoxCollider box = component as BoxCollider;
 					if (box == null || !box.Alive || !obj.activeSelf || (layerMask & (1 << obj.layer)) == 0)
 						continue;
-					Bounds bounds = new Bounds(box.transform.position + box.center, box.size);
+					Bounds bounds = box.bounds;
 					float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
 					for (int i = 0; i < 3; i++)
 					{
