@@ -16,7 +16,7 @@ public class CandleLight : MonoBehaviour
 		LightAgainAt = Time.time + OutTime;
 		while (Time.time < LightAgainAt)
 		{
-			Dim = Util.Max(Dim + Time.deltaTime * 4, 1);
+			Dim = Util.AtMost(Dim + Time.deltaTime * 4, 1);
 			yield return null;
 		}
 		Dim = 0;

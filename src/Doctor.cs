@@ -496,9 +496,8 @@ public class Doctor : MonoBehaviour
 			if (t < 1)
 			{
 				DoctorAnim.SetFloat("Blend", t);
-				// Util.Max is used here as a cap at 1; t stops the growth of both Blend and speed
-				// once it reaches 1.
-				t = Util.Max(t + Time.deltaTime, 1);
+				// t stops the growth of both Blend and speed once it reaches 1.
+				t = Util.AtMost(t + Time.deltaTime, 1);
 			}
 			if (DistToDoctor < 3 && PlayedGrowl == false)
 			{
@@ -524,7 +523,7 @@ public class Doctor : MonoBehaviour
 		while (t < 1)
 		{
 			Sounds.Static.DoctorRun.volume = initialVolume * (1 - t);
-			t = Util.Max(t + Time.deltaTime * 0.5f, 1);
+			t = Util.AtMost(t + Time.deltaTime * 0.5f, 1);
 			yield return null;
 		}
 		Sounds.Static.DoctorRun.Stop();
@@ -604,7 +603,7 @@ public class Doctor : MonoBehaviour
 		InTensionScare = true;
 		StartCoroutine(Candle.TurnOff());
 		if (Pattern == 3)
-			MaxRange = Util.Min(MaxRange - 3, 5);
+			MaxRange = Util.AtLeast(MaxRange - 3, 5);
 		Sensivity.M[0].sensitivityX = Sensivity.Dazed[0];
 		Sensivity.M[1].sensitivityY = Sensivity.Dazed[1];
 

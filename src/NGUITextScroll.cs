@@ -18,7 +18,7 @@ public class NGUITextScroll : NGUIFunction
 
 	public override void Show(float t, float alpha)
 	{
-		float scrolled = Util.Max(t / ScrollTime, 1);
+		float scrolled = Util.AtMost(t / ScrollTime, 1);
 		GUI.color = new Color(TextColor.r, TextColor.g, TextColor.b, TextColor.a * alpha);
 		GUI.Label(new Rect(Area.x + ScrollX * scrolled, Area.y + ScrollY * scrolled, Area.width, Area.height), Text);
 	}

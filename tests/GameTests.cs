@@ -42,11 +42,11 @@ public class GameTests
 	}
 
 	[Fact]
-	public void UtilMaxCapsAndMinFloors()
+	public void UtilAtMostCapsAndAtLeastFloors()
 	{
-		Assert.Equal(1, Util.Max(1.5f, 1));
-		Assert.Equal(0.5f, Util.Max(0.5f, 1));
-		Assert.Equal(5, Util.Min(2, 5));
-		Assert.Equal(6, Util.Min(6, 5));
+		Assert.Equal(1, Util.AtMost(1.5f, 1));
+		Assert.Equal(0.5f, Util.AtMost(0.5f, 1));
+		Assert.Equal(5, Util.AtLeast(2, 5));
+		Assert.Equal(6, Util.AtLeast(6, 5));
 	}
 }
