@@ -97,8 +97,6 @@ public class Doctor : MonoBehaviour
 		transform.rotation = Quaternion.identity;
 		Vector3 pos = transform.position;
 		pos.x = -19.57f;
-		transform.position = pos;
-		pos = transform.position;
 		pos.y = -0.65f;
 		transform.position = pos;
 
@@ -152,7 +150,7 @@ public class Doctor : MonoBehaviour
 			DistToDoctor = diff.magnitude;
 			// DistToDoctor and DirToDoctor are static and are rewritten by Pattern2, Pattern3 and
 			// Pattern3_1 as well; here they include the vertical offset between head and camera.
-			DirToDoctor = new Vector3(diff.x / DistToDoctor, diff.y / DistToDoctor, diff.z / DistToDoctor);
+			DirToDoctor = diff / DistToDoctor;
 		}
 
 		if (Pattern == 1)
@@ -206,8 +204,6 @@ public class Doctor : MonoBehaviour
 			yield return new WaitForSeconds(100);
 			Coolingdown = false;
 		}
-		else
-			yield break;
 	}
 
 	public virtual IEnumerator Cooldown(float t) 
@@ -220,8 +216,6 @@ public class Doctor : MonoBehaviour
 			yield return new WaitForSeconds(t);
 			Coolingdown = false;
 		}
-		else
-			yield break;
 	}
 
 	public virtual IEnumerator PatternChanger()
@@ -233,7 +227,6 @@ public class Doctor : MonoBehaviour
 			while (Coolingdown || DoctorVisiblePhysics || InJumpScare || InTensionScare)
 				yield return null;
 
-			int LastPattern = Pattern;
 			Pattern = RollPattern();
 
 			if (Pattern == 0)
@@ -284,7 +277,7 @@ public class Doctor : MonoBehaviour
 
 	public virtual IEnumerator Pattern1()
 	{
-		RaycastHit DoctorRay = new RaycastHit();
+		RaycastHit DoctorRay;
 		float t = 0;
 
 		DoctorAnim.Play("Idle");
@@ -303,11 +296,10 @@ public class Doctor : MonoBehaviour
 			if (Coolingdown || Pattern != 1 || InJumpScare)
 				yield break;
 
-			Vector3 dir = new Vector3();
 			// Viewport x is either 5 or -4 (Range(0,2) on ints gives 0 or 1), so the spawn point
 			// lies far off-screen to the right or left, never in view.
 			Vector3 v3Pos = SpawnCamera.ViewportToWorldPoint(new Vector3(5 - 9 * UnityEngine.Random.Range(0, 2), 0.5f, 10));
-			dir = v3Pos - TimmyTR.position;
+			Vector3 dir = v3Pos - TimmyTR.position;
 			dir.y = 0;
 			dir = dir.normalized;
 
@@ -332,7 +324,7 @@ public class Doctor : MonoBehaviour
 
 	public virtual IEnumerator Pattern2()
 	{
-		RaycastHit DoctorRay = new RaycastHit();
+		RaycastHit DoctorRay;
 		if (Physics.Raycast(DoctorCameraTR.position, TimmyTR.forward, out DoctorRay, 15, Mask.value))
 		{
 			// A wall closer than 10 units ends the pattern early, so the charge always starts at
@@ -355,7 +347,7 @@ public class Doctor : MonoBehaviour
 		DoctorAnim.Play("Run");
 		Sounds.Static.DoctorRun.Play();
 		Vector3 LastMove = TimmyTR.position;
-		bool PlayedGrowl = new bool();
+		bool PlayedGrowl = false;
 		while (DoctorVisible || Vector3.Distance(LastMove, TimmyTR.position) < 4)
 		{
 			Vector3 diff = DoctorHead.position - DoctorCameraTR.position;
@@ -363,7 +355,7 @@ public class Doctor : MonoBehaviour
 			// the doctor from reaching the player.
 			diff.y = 0;
 			DistToDoctor = diff.magnitude;
-			DirToDoctor = new Vector3(diff.x / DistToDoctor, diff.y / DistToDoctor, diff.z / DistToDoctor);
+			DirToDoctor = diff / DistToDoctor;
 			transform.position += -DirToDoctor * 6 * Time.deltaTime;
 			if (DistToDoctor < 2 && PlayedGrowl == false)
 			{
@@ -385,7 +377,7 @@ public class Doctor : MonoBehaviour
 
 	public virtual IEnumerator Pattern3 ()
 	{
-		RaycastHit DoctorRay = new RaycastHit();
+		RaycastHit DoctorRay;
 		float t = 0;
 
 		TensionT = 0;
@@ -412,11 +404,10 @@ public class Doctor : MonoBehaviour
 			if (Coolingdown || Pattern != 3)
 				yield break;
 
-			Vector3 dir = new Vector3();
 			// Viewport x is either 1.5 or -0.5, just outside the right or left edge, so the doctor
 			// appears beside the player and only becomes visible when the player turns.
 			Vector3 v3Pos = SpawnCamera.ViewportToWorldPoint(new Vector3(1.5f - 2 * UnityEngine.Random.Range(0, 2), 0.5f, 10));
-			dir = v3Pos - TimmyTR.position;
+			Vector3 dir = v3Pos - TimmyTR.position;
 			dir.y = 0;
 			dir = dir.normalized;
 
@@ -482,7 +473,7 @@ public class Doctor : MonoBehaviour
 		float t = 0;
 		Sounds.Static.DoctorRun.Play();
 		Vector3 LastMove = TimmyTR.position;
-		bool PlayedGrowl = new bool();
+		bool PlayedGrowl = false;
 		while (DoctorVisible || Vector3.Distance(LastMove, TimmyTR.position) < 15)
 		{
 			// TensionT uses DistToDoctor from the previous frame before it is recomputed below.
@@ -490,7 +481,7 @@ public class Doctor : MonoBehaviour
 			Vector3 diff = DoctorHead.position - DoctorCameraTR.position;
 			diff.y = 0;
 			DistToDoctor = diff.magnitude;
-			DirToDoctor = new Vector3(diff.x / DistToDoctor, diff.y / DistToDoctor, diff.z / DistToDoctor);
+			DirToDoctor = diff / DistToDoctor;
 			// Speed ramps from 0 to 4 units per second over the first second as t rises.
 			transform.position += -DirToDoctor * 4 * t * Time.deltaTime;
 			if (t < 1)
@@ -776,8 +767,7 @@ public class Doctor : MonoBehaviour
 		relativePos.y = 0;
 		// LookRotation warns and returns identity on a zero vector, i.e. when the doctor stands
 		// right above the player.
-		Quaternion rotation = Quaternion.LookRotation(relativePos);
-		transform.rotation = rotation;
+		transform.rotation = Quaternion.LookRotation(relativePos);
 	}
 
 	public static bool IsRenderedFrom(Renderer renderer, Camera camera)
