@@ -260,8 +260,7 @@ public class Doctor : MonoBehaviour
 	public virtual int RollPattern()
 	{
 		// Range(0, PatternChancesSum) picks a point on the summed weights; with the Start values
-		// 0.5, 0.7, 0.1 and 1.6 (sum 2.9), a roll of 1.3 falls in pattern 1's span 0.5 to 1.2 and
-		// lands in pattern 3.
+		// 0.5, 0.7, 0.1 and 1.6 (sum 2.9), a roll of 1.0 falls in pattern 1's span 0.5 to 1.2.
 		float RNG = UnityEngine.Random.Range(0, PatternChancesSum), Min = 0;
 		for (int i = 0; i < PatternChances.Length; i++)
 		{
